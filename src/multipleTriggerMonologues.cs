@@ -1,0 +1,105 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class multipleTriggerMonologues : MonoBehaviour
+{
+    public string[] monologues;
+    public bool priority;
+    public float[] waitCharacterTime;
+    public float[] waitTimeAfterFinish;
+
+    public Text monologueTextBox;
+    public Animator subtitleBoxAnimator;
+
+    public float subtitleAppearenceAnimationDuration = 0.5f;
+    public bool subtitleEnbaled;
+
+    public bool monologueOver;
+
+    public int gainVolumeFrames = 20;
+    public int lossVolumeFrames = 20;
+    public float maxVolume = 1;
+
+    public AudioSource writingSource;
+
+    public bool coroutineRunning = false;
+    public void chooseMonologue(int iterative)
+    {
+        if(monologueTextBox.text == "")
+        {
+            StartCoroutine("monologueFlow", iterative);
+        }
+        else if(monologueTextBox.text != "" && priority && !coroutineRunning)
+        {
+            StartCoroutine("waitToStart", iterative);
+        }
+    }
+
+    IEnumerator waitToStart(int it)
+    {
+        coroutineRunning = true;
+        while (monologueTextBox.text != "")
+        {
+            yield return new WaitForEndOfFrame();
+        }
+
+        StartCoroutine("monologueFlow", it);
+        coroutineRunning = false;
+    }
+
+    IEnumerator monologueFlow(int it)
+    {
+        if (subtitleEnbaled && !subtitleBoxAnimator.GetBool("firstAppearence"))
+        {
+            subtitleBoxAnimator.SetBool("firstAppearence", true);
+        }
+        else if(subtitleEnbaled)
+        {
+            subtitleBoxAnimator.SetBool("monologueStart", true);
+        }
+
+        yield return new WaitForSeconds(subtitleAppearenceAnimationDuration);
+
+        StartCoroutine("volumeUp");
+
+        for(int i = 0; i < monologues[it].Length; i++)
+        {
+            monologueTextBox.text += monologues[it][i];
+            yield return new WaitForSeconds(waitCharacterTime[it]);
+        }
+
+        StartCoroutine("volumeDown");
+
+        yield return new WaitForSeconds(waitTimeAfterFinish[it]);
+
+        if(subtitleEnbaled)
+        {
+            subtitleBoxAnimator.SetBool("monologueEnd", true);
+        }
+        monologueTextBox.text = "";
+
+        monologueOver = true;
+        yield return new WaitForEndOfFrame();
+        monologueOver = false;
+    }
+
+    IEnumerator volumeUp()
+    {
+        for (int i = 0; i < gainVolumeFrames; i++)
+        {
+            writingSource.volume += maxVolume / gainVolumeFrames;
+            yield return new WaitForEndOfFrame();
+        }
+    }
+
+    IEnumerator volumeDown()
+    {
+        for (int i = 0; i < lossVolumeFrames; i++)
+        {
+            writingSource.volume -= maxVolume / lossVolumeFrames;
+            yield return new WaitForEndOfFrame();
+        }
+    }
+}
