@@ -21,6 +21,8 @@ public class endingSmallFlat : MonoBehaviour
     {
         if(bagOfDucatsMonologue.monologueOver == true){
             StartCoroutine(endFirstFlat());
+            // monologueOver stays true for two frames: one ending is enough.
+            enabled = false;
         }
     }
     public IEnumerator endFirstFlat(){
