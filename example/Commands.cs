@@ -5,6 +5,7 @@
  */
 using System;
 using System.Globalization;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.PlayerLoop;
@@ -174,7 +175,7 @@ public class Commands
         Console.WriteLine($"player at {flat.player.transform.position}, facing {(Angle(facing.x, facing.z) + 360) % 360:0}°, pitch {-Angle(facing.y, MathF.Sqrt(facing.x * facing.x + facing.z * facing.z)):0}°");
         Console.WriteLine(Physics.Raycast(new Ray(eye.position, facing), out var hit) ? $"looking at {hit.transform.name}, {hit.distance:0.00} away" : "looking at nothing");
         Console.WriteLine($"cursor colour {Flat.Find<Image>("cursor").color}; time scale {Time.timeScale}; cursor {Cursor.lockState}, {(Cursor.visible ? "visible" : "hidden")}");
-        bool listening = Flat.Find<AudioListener>("camera").enabled && flat.player.activeInHierarchy || Flat.Find<AudioListener>("bed camera").enabled && SceneObjects.Find("bed camera").activeInHierarchy;
+        bool listening = SceneObjects.gameObjects.Any(o => o.activeInHierarchy && o.GetComponent<AudioListener>()?.enabled == true);
         Console.WriteLine($"audio listener {(listening ? "on" : "off")}");
         Console.WriteLine($"subtitle \"{flat.subtitle.text}\"; objective \"{flat.objective.text}\"");
         Console.WriteLine($"camera drew: {flat.view.targetTexture?.image}; in the flat: {Flat.Find<triggerSpace>("flat").inSpace}");

@@ -194,11 +194,13 @@ public class Story
     }
 
     [Fact]
-    public void WalkingIntoTheBarrierSpeaksItsLine()
+    public void WalkingOutOfTheFlatIntoTheBarrierSpeaksItsLine()
     {
         Play("click start", "hold W 8", "wait 8", "mouse 54 0");
         Assert.Equal("", flat.subtitle.text);
+        Assert.True(Find<triggerSpace>("flat").inSpace);
         Assert.Contains("\"I've only just come home, I'm staying in.\"", Play("hold W 2", "wait 5"));
+        Assert.False(Find<triggerSpace>("flat").inSpace);
     }
 
     [Fact]
