@@ -25,7 +25,15 @@ public class Commands
     {
         var commands = new Commands(new Flat());
         string line;
-        while (!FrameLoop.quit && (line = Console.ReadLine()) != null) commands.Do(line);
+        while (!FrameLoop.quit && (line = Console.ReadLine()) != null)
+            try
+            {
+                commands.Do(line);
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("not understood: " + line);
+            }
     }
 
     public void Do(string line)
@@ -45,15 +53,14 @@ public class Commands
                 Frames(2 * FrameLoop.frameTime);
                 break;
             case "hold":
-                var key = Key(numbers[0]);
+                var (key, seconds) = (Key(numbers[0]), Number(numbers[1]));
                 Input.keysDown.Add(key);
                 Input.keysHeld.Add(key);
-                Frames(Number(numbers[1]));
+                Frames(seconds);
                 Input.keysHeld.Remove(key);
                 break;
             case "mouse":
-                Input.mouseX = Number(numbers[0]);
-                Input.mouseY = Number(numbers[1]);
+                (Input.mouseX, Input.mouseY) = (Number(numbers[0]), Number(numbers[1]));
                 Frames(FrameLoop.frameTime);
                 break;
             case "look":
@@ -68,8 +75,7 @@ public class Commands
                 Flat.Find<MouseLook>("camera").changeSens();
                 break;
             case "select":
-                Flat.Find<TMP_Dropdown>("dropdown").value = (int)Number(numbers[0]);
-                Flat.Find<TMP_Dropdown>("dropdown with placeholder").value = (int)Number(numbers[1]);
+                (Flat.Find<TMP_Dropdown>("dropdown").value, Flat.Find<TMP_Dropdown>("dropdown with placeholder").value) = ((int)Number(numbers[0]), (int)Number(numbers[1]));
                 break;
             case "type":
                 foreach (char typed in rest) flat.phoneValidator.Validate(ref phoneField, ref phoneCaret, typed);

@@ -61,11 +61,6 @@ namespace UnityEngine.PlayerLoop
             quit = false;
         }
 
-        public static void Run(float seconds)
-        {
-            for (int i = (int)Math.Round(seconds / frameTime); i > 0 && !quit; i--) Step();
-        }
-
         public static void Step()
         {
             frame++;
