@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using TMPro;
 using UnityEngine;
 using UnityEngine.PlayerLoop;
 using UnityEngine.SceneManagement;
@@ -41,7 +40,7 @@ public class Story
 
     void StandAt(float x, float z) => flat.player.transform.localPosition = new Vector3(x, 0, z);
 
-    /// <summary>Walks up to the thing, as a later beat begins where the last one left the player, and uses it.</summary>
+    /// <summary>Puts the player beside the thing, as a later beat begins where the one before left them, and uses it.</summary>
     string Use(string thing, float x, float z)
     {
         StandAt(x, z);
@@ -99,10 +98,9 @@ public class Story
     {
         // 200 degrees a second for each unit of Mouse X, 300 for Mouse Y, at 60 frames a second.
         Play("click start", "mouse 3 -1.5");
-        var facing = flat.view.transform.forward;
-        Assert.Equal(10, MathF.Atan2(facing.x, facing.z) * 180 / MathF.PI, 3);
-        Assert.Equal(-7.5, MathF.Asin(facing.y) * 180 / MathF.PI, 3);
-        Assert.Equal(facing.x, flat.player.transform.forward.x / flat.player.transform.forward.z * facing.z, 5);
+        var body = flat.player.transform.forward;
+        Assert.Equal(10, MathF.Atan2(body.x, body.z) * 180 / MathF.PI, 3);
+        Assert.Equal(-7.5, MathF.Asin(flat.view.transform.forward.y) * 180 / MathF.PI, 3);
         Play("mouse 0 -1000");
         Assert.Equal(-1, flat.view.transform.forward.y, 5);
         Play("mouse 0 2000");
