@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine, not Unity: the list of live objects and the frame loop that runs
-// the scripts in Unity's order of events. These, and the host's input in Input.cs, are the
-// stand-in's only members that Unity lacks.
+// the scripts in Unity's order of events. These, the host's input in Input.cs, Animator.AddEvent
+// (a clip's animation event) and RenderTexture.image (in place of pixels) are the stand-in's only
+// members that Unity lacks.
 using System;
 using System.Collections;
 using System.Collections.Generic;
