@@ -199,6 +199,7 @@ public class Flat
         closeLetter.letterMonologueTrigger = letterSpeech;
 
         var table = Make("table", 2, 0.4f, 14);
+        Box(table, 1, 0.8f, 1);
         var candlePlace = Make("table candle", 2, 0.9f, 14);
         Box(candlePlace, 0.2f, 0.3f, 0.2f);
         var candleOnTable = Make("candle on table", 0, 0, 0, candlePlace);
@@ -451,7 +452,7 @@ public class Flat
     static void Serialize(object target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
-    /// <summary>What a view ray can hit carries an objectID; what the player uses, an InteractableObject too.</summary>
+    /// <summary>What the player uses carries an objectID and an InteractableObject.</summary>
     InteractableObject Interaction(GameObject on, float reach, bool interactable = true)
     {
         var id = on.AddComponent<objectID>();

@@ -30,7 +30,7 @@ public class InteractableObject : MonoBehaviour
 
         if (Physics.Raycast(ray, out hit))
         {
-            if (hit.transform.GetComponent<objectID>().ID == objectID)
+            if (hit.transform.GetComponent<objectID>() != null && hit.transform.GetComponent<objectID>().ID == objectID)
             {
                 isLookingAtTarget = true;
                 distanceToTarget = hit.distance;
@@ -56,11 +56,13 @@ public class InteractableObject : MonoBehaviour
             else
             {
                 isLookingAtTarget = false;
+                hasInteracted = false;
             }
         }
         else
         {
             isLookingAtTarget = false;
+            hasInteracted = false;
         }
     }
 }

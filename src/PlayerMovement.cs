@@ -59,9 +59,7 @@ public class PlayerMovement : MonoBehaviour
             isSprinting = false;
         }
 
-        // Runs after the check above, so a speed above normalSpeed sets isSprinting even in
-        // mid-air.
-        if(speed > normalSpeed)
+        if(speed > normalSpeed && isGrounded)
         {
             isSprinting = true;
         }

@@ -41,6 +41,7 @@ public class TriggerMonologue : MonoBehaviour
         if (monologueTrigger && !monologueOver && monologueTextBox.text != "" && priority)
         {
             StartCoroutine("waitToStart");
+            monologueTrigger = false;
         }
     }
 

@@ -8,7 +8,7 @@ public class changeCursorColor : MonoBehaviour
         Camera playerCam = gameObject.GetComponent<Camera>();
         RaycastHit hit;
 
-        if (Physics.Raycast(new Ray(playerCam.transform.position, playerCam.transform.forward), out hit))
+        if (Physics.Raycast(new Ray(playerCam.transform.position, playerCam.transform.forward), out hit) && hit.transform.gameObject.GetComponent<objectID>() != null)
         {
             float rangeOfObject = hit.transform.gameObject.GetComponent<objectID>().zoneRange;
 

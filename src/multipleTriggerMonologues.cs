@@ -25,13 +25,15 @@ public class multipleTriggerMonologues : MonoBehaviour
     public AudioSource writingSource;
 
     public bool coroutineRunning = false;
+    // The bar's animation leaves the box empty before the first character.
+    bool barAppearing;
     public void chooseMonologue(int iterative)
     {
-        if(monologueTextBox.text == "")
+        if(monologueTextBox.text == "" && !barAppearing)
         {
             StartCoroutine("monologueFlow", iterative);
         }
-        else if(monologueTextBox.text != "" && priority && !coroutineRunning)
+        else if((monologueTextBox.text != "" || barAppearing) && priority && !coroutineRunning)
         {
             StartCoroutine("waitToStart", iterative);
         }
@@ -40,7 +42,7 @@ public class multipleTriggerMonologues : MonoBehaviour
     IEnumerator waitToStart(int it)
     {
         coroutineRunning = true;
-        while (monologueTextBox.text != "")
+        while (monologueTextBox.text != "" || barAppearing)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -51,6 +53,7 @@ public class multipleTriggerMonologues : MonoBehaviour
 
     IEnumerator monologueFlow(int it)
     {
+        barAppearing = true;
         if (subtitleEnbaled && !subtitleBoxAnimator.GetBool("firstAppearence"))
         {
             subtitleBoxAnimator.SetBool("firstAppearence", true);
@@ -61,6 +64,7 @@ public class multipleTriggerMonologues : MonoBehaviour
         }
 
         yield return new WaitForSeconds(subtitleAppearenceAnimationDuration);
+        barAppearing = false;
 
         StartCoroutine("volumeUp");
 

@@ -168,6 +168,13 @@ public class Story
         Assert.Equal(225, cursor.color.b);
         Assert.Equal(0, cursor.color.r);
         Assert.True(Find<Animator>("door").GetBool("Opened"));
+        // A table is no thing to use: white, and nothing breaks.
+        Assert.DoesNotContain("Exception", Use("table", 1.2f, 13.2f));
+        Assert.Equal(255, cursor.color.r);
+        // Turning away the frame after E uses the door once.
+        StandAt(0, 9);
+        Play("wait 3", "look door", "hold E 0.016", "mouse 90 0", "wait 3");
+        Assert.True(Find<Animator>("door").GetBool("Closed"));
     }
 
     [Fact]
@@ -213,6 +220,13 @@ public class Story
         Assert.False(Shown("letter ui"));
         Assert.True(Find<PlayerMovement>("player").enabled && Find<MouseLook>("camera").enabled && Find<Image>("cursor").enabled);
         Assert.True(!Cursor.visible && Cursor.lockState == CursorLockMode.Locked);
+        Assert.Contains("subtitle: \"The loan is due by the end of the week...\"", said);
+        // Closed again over another line, the letter's line waits its turn, once.
+        Find<TriggerMonologue>("letter speech").priority = true;
+        Find<TriggerMonologue>("better speech").monologueTrigger = true;
+        Play("press E", "wait 1");
+        said = Play("click closeletter", "wait 12");
+        Assert.Contains("subtitle: \"That's better.\"", said);
         Assert.Contains("subtitle: \"The loan is due by the end of the week...\"", said);
     }
 
