@@ -120,13 +120,13 @@ public class TriggerMonologue : MonoBehaviour
         }
     }
 
-    public void changeMonologue(string[] mnlgs, float[] characterWaitTimes, float[] betweenWaitTimes, float finnishWaitTime, bool prrty, bool subs)
+    public void changeMonologue(string[] monologues, float[] characterWaitTimes, float[] betweenWaitTimes, float finnishWaitTime, bool hasPriority, bool subs)
     {
-        monologue = mnlgs;
+        monologue = monologues;
         waitForCharacterTimes = characterWaitTimes;
         waitTimesBetween = betweenWaitTimes;
         waitTimeAfterFinish = finnishWaitTime;
-        priority = prrty;
+        priority = hasPriority;
         subtitle = subs;
     }
 }

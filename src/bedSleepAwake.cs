@@ -98,11 +98,11 @@ public class bedSleepAwake : MonoBehaviour
         bedInteractionScript.enabled = true;
     }
 
-    void setPlayersObjectsTo(bool boolean)
+    void setPlayersObjectsTo(bool active)
     {
         for(int i = 0; i < playerSet.Length; i++)
         {
-            playerSet[i].SetActive(boolean);
+            playerSet[i].SetActive(active);
         }
     }
 

@@ -27,19 +27,19 @@ public class multipleTriggerMonologues : MonoBehaviour
     public bool coroutineRunning = false;
     // The bar's animation leaves the box empty before the first character.
     bool barAppearing;
-    public void chooseMonologue(int iterative)
+    public void chooseMonologue(int index)
     {
         if(monologueTextBox.text == "" && !barAppearing)
         {
-            StartCoroutine("monologueFlow", iterative);
+            StartCoroutine("monologueFlow", index);
         }
         else if((monologueTextBox.text != "" || barAppearing) && priority && !coroutineRunning)
         {
-            StartCoroutine("waitToStart", iterative);
+            StartCoroutine("waitToStart", index);
         }
     }
 
-    IEnumerator waitToStart(int it)
+    IEnumerator waitToStart(int index)
     {
         coroutineRunning = true;
         while (monologueTextBox.text != "" || barAppearing)
@@ -47,11 +47,11 @@ public class multipleTriggerMonologues : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
-        StartCoroutine("monologueFlow", it);
+        StartCoroutine("monologueFlow", index);
         coroutineRunning = false;
     }
 
-    IEnumerator monologueFlow(int it)
+    IEnumerator monologueFlow(int index)
     {
         barAppearing = true;
         if (subtitleEnbaled && !subtitleBoxAnimator.GetBool("firstAppearence"))
@@ -68,15 +68,15 @@ public class multipleTriggerMonologues : MonoBehaviour
 
         StartCoroutine("volumeUp");
 
-        for(int i = 0; i < monologues[it].Length; i++)
+        for(int i = 0; i < monologues[index].Length; i++)
         {
-            monologueTextBox.text += monologues[it][i];
-            yield return new WaitForSeconds(waitCharacterTime[it]);
+            monologueTextBox.text += monologues[index][i];
+            yield return new WaitForSeconds(waitCharacterTime[index]);
         }
 
         StartCoroutine("volumeDown");
 
-        yield return new WaitForSeconds(waitTimeAfterFinish[it]);
+        yield return new WaitForSeconds(waitTimeAfterFinish[index]);
 
         if(subtitleEnbaled)
         {
